@@ -1,0 +1,25 @@
+using UnityEngine;
+using System.Collections;
+
+public class LoadResource : MonoBehaviour {
+
+public static LoadResource thisInstance;
+
+void Start () {
+	thisInstance=this;
+	}
+
+public static IEnumerator LoadResourceRoutine(string objectToLoad)
+{	
+	Object loadedObject = Instantiate(Resources.Load(objectToLoad));
+	yield return loadedObject;
+}
+
+/// <summary>
+/// Starts the coroutine on thisInstance, so this requires the LoadResource Start to have run.
+/// </summary>
+public static T Load<T>(string objectToLoad) {
+		return thisInstance.StartCoroutine<T>(LoadResourceRoutine(objectToLoad)).returnVal;
+	}
+
+}
