@@ -24,9 +24,7 @@ public class FogQualityController : MonoBehaviour {
 
 	void Start () {
 	
-		// The starting value is read from the lens flare quality ID, while later updates come from
-		// the fog quality event.
-		UpdateFogQuality(QualityManager.lensFlareQualitySelectedID);
+		UpdateFogQuality(QualityManager.fogQualitySelectedID);
 	
 	}
 	

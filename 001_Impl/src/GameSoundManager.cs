@@ -26,7 +26,7 @@ public class GameSoundManager : MonoBehaviour {
 		AudioManager.UpdateMusicEnabledEvent+=MusicEnabled;
 	}
 
-	void Destroy()
+	void OnDestroy()
 	{
 		AudioManager.UpdateMusicEnabledEvent-=MusicEnabled;
 	}

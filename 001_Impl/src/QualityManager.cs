@@ -400,6 +400,10 @@ public class QualityManager : MonoBehaviour
                 Screen.SetResolution(resolutionWidthValues[value], resolutionHeightValues[value], true);
                 // This call passes the current frame-rate entry as the preferred refresh rate.
                 Screen.SetResolution(resolutionWidthValues[value], resolutionHeightValues[value], true, frameRateValues[frameRateSelectedID]);
+                if (UpdateResolutionEvent != null)
+                {
+                    UpdateResolutionEvent(value);
+                }
             }
         }
     }

@@ -1,0 +1,7 @@
+using System;
+
+public static class BuilderUtils {
+	public static long GetTotalMillisecondsSinceEpoch() {
+		return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+	}
+}
