@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -8,6 +9,10 @@ public class RoundTests : EngineTest
 	public void Music_RemembersASongWhileOff_ResumesWhenOn_StopsWhenOff()
 	{
 		GameManager.musicVolume = 0.6f;
+		GameObject unloaded = Obj("MusicOfTheLevelBefore");
+		unloaded.AddComponent<AudioSource>();
+		unloaded.AddComponent<GameSoundManager>();
+		Object.Destroy(unloaded);
 		GameObject music = Obj("Music");
 		music.AddComponent<AudioManager>();
 		AudioSource source = music.AddComponent<AudioSource>();
@@ -18,7 +23,7 @@ public class RoundTests : EngineTest
 		AudioManager.musicEnabled = true;
 		AudioClip first = GameSoundManager.GetClip("LoadingMap");
 		Assert.Equal("LoadingMap", first.name);
-		Assert.Equal((first, 0.6f), source.played[0]);
+		Assert.Equal((first, 0.6f), source.played.Single());
 		Assert.True(source.isPlaying);
 		GameSoundManager.PlaySong("LoadingMap");
 		Assert.NotSame(first, GameSoundManager.GetClip("LoadingMap"));

@@ -96,6 +96,7 @@ namespace UnityEngine
 			invokes.Clear();
 			loads.Clear();
 			levels.Clear();
+			resourcesFolder = Path.Combine(AppContext.BaseDirectory, "Resources");
 			pendingWake = null;
 			frameCount = 0;
 			fixedTimeLeft = 0f;
@@ -339,10 +340,11 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void SendMessage(GameObject target, string name, bool hasValue, object value)
+		/// <summary>Calls the method on every script of the targets; with no receiver at all it logs an error, as Unity does.</summary>
+		internal static void SendMessage(IEnumerable<GameObject> targets, string name, bool hasValue, object value)
 		{
 			bool received = false;
-			foreach (MonoBehaviour m in target.components.OfType<MonoBehaviour>().ToList())
+			foreach (MonoBehaviour m in targets.SelectMany(t => t.components).OfType<MonoBehaviour>().ToList())
 			{
 				MethodInfo method = hasValue ? FindMethod(m.GetType(), name, p => p.Length == 1 && (value == null ? !p[0].ParameterType.IsValueType : p[0].ParameterType.IsInstanceOfType(value))) : null;
 				object[] args = method != null ? new[] { value } : new object[0];

@@ -67,20 +67,12 @@ namespace UnityEngine
 			}
 		}
 
-		public void SendMessage(string methodName) => EngineHost.SendMessage(this, methodName, false, null);
-		public void SendMessage(string methodName, object value) => EngineHost.SendMessage(this, methodName, true, value);
+		public void SendMessage(string methodName) => EngineHost.SendMessage(new[] { this }, methodName, false, null);
+		public void SendMessage(string methodName, object value) => EngineHost.SendMessage(new[] { this }, methodName, true, value);
 
 		/// <summary>Sends to this object and its active children.</summary>
-		public void BroadcastMessage(string methodName)
-		{
-			foreach (Transform t in transform.Subtree().ToList())
-			{
-				if (t == transform || t.gameObject.activeInHierarchy)
-				{
-					EngineHost.SendMessage(t.gameObject, methodName, false, null);
-				}
-			}
-		}
+		public void BroadcastMessage(string methodName) =>
+			EngineHost.SendMessage(transform.Subtree().Select(t => t.gameObject).Where(g => g == this || g.activeInHierarchy), methodName, false, null);
 
 		public static GameObject Find(string name) => EngineHost.ActiveObjects().FirstOrDefault(g => g.name == name);
 		public static GameObject FindWithTag(string tag) => EngineHost.ActiveObjects().FirstOrDefault(g => g.tag == tag);
