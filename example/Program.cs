@@ -126,7 +126,7 @@ static class Program
 
 	static string Stamp() => "t=" + Time.time.ToString("0.0").PadLeft(4) + "s  ";
 
-	static float Radius(CircleController circle) => circle.transformCache.localScale.x / 2f;
+	static string Radius(CircleController circle) => (circle.transformCache.localScale.x / 2f).ToString("0");
 
 	static TextMesh Label(string name) => new GameObject(name).AddComponent<TextMesh>();
 

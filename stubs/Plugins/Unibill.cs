@@ -19,10 +19,11 @@ public class PurchasableItem
 public static class Unibiller
 {
 	public static event Action<UnibillState> onBillerReady;
-	public static event Action<bool> onTransactionsRestored;
+	// This store neither restores transactions nor defers purchases: those handlers are not kept.
+	public static event Action<bool> onTransactionsRestored { add { } remove { } }
 	public static event Action<PurchaseFailedEvent> onPurchaseFailed;
 	public static event Action<PurchaseEvent> onPurchaseCompleteEvent;
-	public static event Action<PurchasableItem> onPurchaseDeferred;
+	public static event Action<PurchasableItem> onPurchaseDeferred { add { } remove { } }
 
 	static List<PurchasableItem> items = new List<PurchasableItem>();
 	static readonly Dictionary<string, int> purchaseCounts = new Dictionary<string, int>();
@@ -61,10 +62,8 @@ public static class Unibiller
 	internal static void Reset()
 	{
 		onBillerReady = null;
-		onTransactionsRestored = null;
 		onPurchaseFailed = null;
 		onPurchaseCompleteEvent = null;
-		onPurchaseDeferred = null;
 		items = new List<PurchasableItem>();
 		purchaseCounts.Clear();
 		answersPaid = false;

@@ -1,9 +1,7 @@
 // Stand-in for the Unity engine (which can't be had here): the object model that the game's
 // scripts are written against. Objects, components and behaviours keep the state that the
 // EngineHost's frame loop uses to run the scripts' messages as Unity would.
-using System;
 using System.Collections;
-using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine
@@ -26,7 +24,6 @@ namespace UnityEngine
 		public static implicit operator bool(Object o) => o != null;
 		public override bool Equals(object other) => ReferenceEquals(this, other);
 		public override int GetHashCode() => base.GetHashCode();
-		public override string ToString() => name;
 
 		public static void Destroy(Object obj)
 		{
@@ -62,11 +59,9 @@ namespace UnityEngine
 	{
 		public GameObject gameObject { get; internal set; }
 		public Transform transform => gameObject.transform;
-		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
-		public Component GetComponent(string type) => gameObject.GetComponent(type);
 		public void SendMessage(string methodName) => gameObject.SendMessage(methodName);
 		public void SendMessage(string methodName, object value) => gameObject.SendMessage(methodName, value);
 		public void BroadcastMessage(string methodName) => gameObject.BroadcastMessage(methodName);
