@@ -24,7 +24,8 @@ namespace UnityEngine
 		/// <summary>The level names of the build, by index, that Application.LoadLevelAsync knows.</summary>
 		public static readonly List<string> levels = new List<string>();
 		/// <summary>The game's Resources folder, as copied beside the build.</summary>
-		public static string resourcesFolder = Path.Combine(AppContext.BaseDirectory, "Resources");
+		static readonly string defaultResourcesFolder = Path.Combine(AppContext.BaseDirectory, "Resources");
+		public static string resourcesFolder = defaultResourcesFolder;
 		public static int frameCount { get; private set; }
 
 		/// <summary>
@@ -96,7 +97,7 @@ namespace UnityEngine
 			invokes.Clear();
 			loads.Clear();
 			levels.Clear();
-			resourcesFolder = Path.Combine(AppContext.BaseDirectory, "Resources");
+			resourcesFolder = defaultResourcesFolder;
 			pendingWake = null;
 			frameCount = 0;
 			fixedTimeLeft = 0f;
@@ -182,7 +183,7 @@ namespace UnityEngine
 		{
 			if (obj is GameObject root)
 			{
-				List<GameObject> tree = root.transform.Subtree().Select(t => t.gameObject).ToList();
+				List<GameObject> tree = root.transform.Subtree().ToList();
 				List<bool> active = tree.Select(g => g.activeInHierarchy).ToList();
 				for (int i = 0; i < tree.Count; i++)
 				{
@@ -248,9 +249,9 @@ namespace UnityEngine
 					}
 				}
 			}
-			foreach (GameObject g in copy.transform.Subtree().Select(t => t.gameObject).Where(g => g.activeInHierarchy))
+			foreach (GameObject g in copy.transform.Subtree().Where(g => g.activeInHierarchy))
 			{
-				g.components.OfType<Behaviour>().ToList().ForEach(Wake);
+				ActiveChanged(g);
 			}
 			return copies[original];
 		}

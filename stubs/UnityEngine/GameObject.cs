@@ -52,7 +52,7 @@ namespace UnityEngine
 
 		void SetActiveTree(bool value, bool recursive)
 		{
-			List<GameObject> tree = transform.Subtree().Select(t => t.gameObject).ToList();
+			List<GameObject> tree = transform.Subtree().ToList();
 			bool[] before = tree.Select(g => g.activeInHierarchy).ToArray();
 			foreach (GameObject g in recursive ? tree : tree.Take(1))
 			{
@@ -72,7 +72,7 @@ namespace UnityEngine
 
 		/// <summary>Sends to this object and its active children.</summary>
 		public void BroadcastMessage(string methodName) =>
-			EngineHost.SendMessage(transform.Subtree().Select(t => t.gameObject).Where(g => g == this || g.activeInHierarchy), methodName, false, null);
+			EngineHost.SendMessage(transform.Subtree().Where(g => g == this || g.activeInHierarchy), methodName, false, null);
 
 		public static GameObject Find(string name) => EngineHost.ActiveObjects().FirstOrDefault(g => g.name == name);
 		public static GameObject FindWithTag(string tag) => EngineHost.ActiveObjects().FirstOrDefault(g => g.tag == tag);
@@ -131,7 +131,7 @@ namespace UnityEngine
 		public void LookAt(Vector3 worldPosition) => rotation = Quaternion.LookRotation(worldPosition - position);
 		public void LookAt(Transform target) => LookAt(target.position);
 
-		/// <summary>This transform and all below it, depth first.</summary>
-		internal IEnumerable<Transform> Subtree() => new[] { this }.Concat(children.ToList().SelectMany(c => c.Subtree()));
+		/// <summary>This transform's object and all below it, depth first.</summary>
+		internal IEnumerable<GameObject> Subtree() => new[] { gameObject }.Concat(children.ToList().SelectMany(c => c.Subtree()));
 	}
 }
