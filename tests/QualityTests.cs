@@ -188,6 +188,8 @@ public class QualityTests : EngineTest
 		ambient.ambColorAdvanced = new Color(0.5f, 0.4f, 0.3f);
 		Run(0.02f);
 		Assert.Equal(ambient.ambColorAdvanced, RenderSettings.ambientLight);
+		QualityManager.lightingQualitySelectedID = 0;
+		Assert.Equal(ambient.ambColorVertexLit, RenderSettings.ambientLight);
 	}
 
 	[Fact]

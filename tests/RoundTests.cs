@@ -16,11 +16,12 @@ public class RoundTests : EngineTest
 		GameObject music = Obj("Music");
 		music.AddComponent<AudioManager>();
 		AudioSource source = music.AddComponent<AudioSource>();
-		music.AddComponent<GameSoundManager>();
+		GameSoundManager manager = music.AddComponent<GameSoundManager>();
 		GameSoundManager.PlaySong("LoadingMap");
 		Assert.Empty(source.played);
 
 		AudioManager.musicEnabled = true;
+		Assert.Equal("LoadingMap", manager.lastPlayedSong);
 		AudioClip first = GameSoundManager.GetClip("LoadingMap");
 		Assert.Equal("LoadingMap", first.name);
 		Assert.Equal((first, 0.6f), source.played.Single());

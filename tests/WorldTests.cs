@@ -100,6 +100,10 @@ public class WorldTests : EngineTest
 		voice.LoadVoicePrefab();
 		Assert.Equal(1, voice.transform.childCount);
 		Assert.Equal("VoicePrefab(Clone)", voice.transform.GetChild(0).name);
+
+		LoadVoiceChatPrefab empty = Obj("NoVoice").AddComponent<LoadVoiceChatPrefab>();
+		empty.LoadVoicePrefab();
+		Assert.Null(empty.loadedPrefab);
 	}
 
 	[Fact]

@@ -9,9 +9,11 @@ public class AmbLightQualityController : MonoBehaviour
 
     void Start () {
 		UpdateLightQuality(QualityManager.lightingQualitySelectedID);
+		QualityManager.UpdateLightQualityEvent+=UpdateLightQuality;
     }
 
 	void OnDestroy() {
+		QualityManager.UpdateLightQualityEvent-=UpdateLightQuality;
 	}
 
 	/// <summary>

@@ -27,12 +27,8 @@ public class LoadVoiceChatPrefab : MonoBehaviour {
 			if(prefabToLoad!=null)
 			{
 				loadedPrefab=(GameObject)Instantiate(prefabToLoad);
-	
-		
+				loadedPrefab.transform.parent=this.gameObject.transform;
 			}
-
-			// If prefabToLoad is unset, loadedPrefab stays null here.
-			loadedPrefab.transform.parent=this.gameObject.transform;
 
 
 			isLoaded=true;
