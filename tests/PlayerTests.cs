@@ -24,7 +24,7 @@ public class PlayerTests : EngineTest
 	static AudioClip Clip(string name) => AudioClip.Create(name, 4000, 1, 8000, false);
 
 	[Fact]
-	public void PlayerHealth_SpawnsTakesDamageWithPain_DiesBelowZero_AndWaitsToDeploy()
+	public void PlayerHealth_SpawnsTakesDamageWithPain_LivesAtZero_DiesBelowIt_IgnoresHitsWhileDead_AndWaitsToDeploy()
 	{
 		GameManager.yourPing = 250f;
 		GlobalPlayerHealth health = Spawnable();
@@ -41,8 +41,12 @@ public class PlayerTests : EngineTest
 		Run(0.02f);
 		Assert.Equal(0.75f, health.guiHealthOnCamera.GetComponent<GUITexture>().color.a, 3);
 
+		health.SendMessage("PlayerDamage", 25);
+		Assert.True(health.isAlive);
 		health.SendMessage("PlayerDamage", 30);
 		Assert.False(health.isAlive);
+		health.SendMessage("PlayerDamage", 30);
+		Assert.Equal(-30f, GlobalPlayerHealth.hitPoints);
 		Assert.Equal(new[] { "PlayerHasRespawned", "IWasKilledByZombie 999", "SetDeadControls" }, GameServer.received);
 		Assert.Equal((VehicleManager.VehicleTypes.None, 1), (VehicleManager.currentVehicleType, VehicleManager.thisInstance.currentWeapon));
 		Assert.Equal(new Vector3(0f, 50f, -300f), health.transform.position);
@@ -54,21 +58,6 @@ public class PlayerTests : EngineTest
 		Assert.Equal((100f, false), (GlobalPlayerHealth.hitPoints, health.isAlive));
 		Run(1.1f);
 		Assert.True(health.isAlive);
-	}
-
-	[Fact]
-	public void PlayerDamage_ToExactlyZeroLeavesThePlayerAlive_BelowZeroKills_ThenHitsAreIgnored()
-	{
-		GlobalPlayerHealth health = Spawnable();
-		health.SpawnPlayer();
-		Run(1.1f);
-		health.SendMessage("PlayerDamage", 100);
-		Assert.True(health.isAlive);
-		health.SendMessage("PlayerDamage", 1);
-		Assert.False(health.isAlive);
-		health.SendMessage("PlayerDamage", 1);
-		Assert.Equal(-1f, GlobalPlayerHealth.hitPoints);
-		Assert.Equal(2f, GameManager.lastSpawnTime - Time.time, 3);
 	}
 
 	[Fact]

@@ -8,6 +8,7 @@ public class QualityTests : EngineTest
 	[Fact]
 	public void QualityManager_WakesWithScreenPresets_AndAppliesAWrappedOption()
 	{
+		QualityManager.es3DesktopEnabled = false;
 		Obj("Quality").AddComponent<QualityManager>();
 		Assert.Equal(new[] { "480 x 270", "960 x 540", "1440 x 810", "1920 x 1080 (Max)" }, QualityManager.resolutionQuality);
 		Assert.True(QualityManager.es3DesktopEnabled);

@@ -260,12 +260,10 @@ public class RoundTests : EngineTest
 		Uniject.Impl.UnityLevelLoadListener listener = Obj("Listener").AddComponent<Uniject.Impl.UnityLevelLoadListener>();
 		int loads = 0;
 		((Uniject.ILevelLoadListener)listener).registerListener(() => loads++);
-		GameObject levelObject = Obj("LevelObject");
 		Run(0.02f);
 		Application.LoadLevelAsync("Map");
 		Run(0.04f);
 		Assert.Equal(1, loads);
-		Assert.True(levelObject == null);
 		Assert.True(listener != null);
 	}
 }

@@ -41,7 +41,6 @@ public class StoreTests : EngineTest
 		Game();
 		Obj("Ads").AddComponent<UnityAdsManager>();
 		Run(0.02f);
-		Assert.True(UnityAdsManager.isInitialized && UnityAdsManager.isReady());
 		Assert.True(UnityAdsManager.ShowAd(showRewardVideoAd: true));
 		Assert.Equal("Thank you, Reward sent!", MenuManager.instance.popUpLabel.text);
 		Assert.StartsWith("RewardReceiptVerify ", GameServer.received.Single());

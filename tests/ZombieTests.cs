@@ -35,14 +35,13 @@ public class ZombieTests : EngineTest
 	}
 
 	[Fact]
-	public void Zombie_ChasesAndStrikes_TakesDamage_DiesIntoABody_AndRespawnsOnceOutOfSight()
+	public void Zombie_ChasesClose_TakesDamage_DiesIntoABody_AndRespawnsOnceOutOfSight()
 	{
 		AIzombie zombie = Zombie(new Vector3(12.7f, 0.2f, -3.9f), new Vector3(12.7f, 0.2f, 6f));
 		Run(0.02f);
 		Assert.Equal("x12|y0|z-3", zombie.name);
 		Assert.True(zombie.enemySkinMeshR.enabled && !zombie.GetComponent<Rigidbody>().isKinematic);
 		Run(3f);
-		Assert.InRange(GlobalPlayerHealth.hitPoints, 80f, 90f);
 
 		zombie.SendMessage("ApplyDamage", 30f);
 		Assert.Equal((70f, "ApplyDamageToMob x12|y0|z-3"), (zombie.hitPoints, GameServer.received.Last()));

@@ -6,13 +6,12 @@ using UnityEngine;
 /// before its first wait has it ready as soon as it starts.
 /// </summary>
 public class CoroutineWithData<T> {
-	public Coroutine coroutine;
 	public T returnVal;
 	private IEnumerator target;
 
-	public CoroutineWithData(MonoBehaviour owner, IEnumerator passedTarget) {
+	public CoroutineWithData(MonoBehaviour passedOwner, IEnumerator passedTarget) {
 		target = passedTarget;
-		coroutine = owner.StartCoroutine(Run());
+		passedOwner.StartCoroutine(Run());
 	}
 
 	private IEnumerator Run() {
@@ -28,7 +27,7 @@ public class CoroutineWithData<T> {
 }
 
 public static class MonoBehaviourExtensions {
-	public static CoroutineWithData<T> StartCoroutine<T>(this MonoBehaviour owner, IEnumerator target) {
-		return new CoroutineWithData<T>(owner, target);
+	public static CoroutineWithData<T> StartCoroutine<T>(this MonoBehaviour passedOwner, IEnumerator passedTarget) {
+		return new CoroutineWithData<T>(passedOwner, passedTarget);
 	}
 }

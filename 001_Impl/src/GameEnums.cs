@@ -40,7 +40,9 @@ public enum ThemeColorGenerics {
 	MediumBlue
 }
 
-/// <summary>ThemeColorManager.houseWallColorTypesCount must equal the number of entries (8).</summary>
+/// <summary>
+/// ThemeColorManager.houseWallColorTypesCount must equal the number of entries (8).
+/// </summary>
 public enum HouseWallColorTypes {
 	LightRed,
 	LightGreen,
@@ -52,7 +54,9 @@ public enum HouseWallColorTypes {
 	MediumBlue
 }
 
-/// <summary>ThemeColorManager.houseRoofColorTypesCount must equal the number of entries (9).</summary>
+/// <summary>
+/// ThemeColorManager.houseRoofColorTypesCount must equal the number of entries (9).
+/// </summary>
 public enum HouseRoofColorTypes {
 	GrayAqua,
 	GrayPink,
@@ -65,7 +69,9 @@ public enum HouseRoofColorTypes {
 	GrayDarkBlue
 }
 
-/// <summary>ThemeColorManager.houseCarpetColorTypesCount must equal the number of entries (9).</summary>
+/// <summary>
+/// ThemeColorManager.houseCarpetColorTypesCount must equal the number of entries (9).
+/// </summary>
 public enum HouseCarpetColorTypes {
 	GrayAqua,
 	GrayPink,

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Holds the session's settings and the local player's state, and is the game's link to its
+/// Holds the game's settings and the local player's state, and is the game's link to its
 /// server: what the server must know is sent through GameServer. It lives across level loads.
 /// </summary>
 public class GameManager : MonoBehaviour {
@@ -10,7 +10,9 @@ public class GameManager : MonoBehaviour {
 	public static float musicVolume = 1f;
 	public static float soundVolume = 1f;
 	public static int cachedGameQuality = 0;
-	/// <summary>Beyond this distance other players are not drawn.</summary>
+	/// <summary>
+	/// Beyond this distance other players are not drawn.
+	/// </summary>
 	public static float playerSeeDistance = 300f;
 	public static bool isEditorServer = false;
 	public static bool isLoggedInAsGuest = false;
@@ -18,7 +20,9 @@ public class GameManager : MonoBehaviour {
 	public static bool allowEffectAdvancedTextures = true;
 	public static bool allowHealthIndicator = true;
 	public static bool allowedToSpawn = true;
-	/// <summary>Milliseconds; the respawn delay grows with it.</summary>
+	/// <summary>
+	/// Milliseconds; the respawn delay grows with it.
+	/// </summary>
 	public static float yourPing = 0f;
 	public static float spawnFrequency = 2f;
 	public static float lastSpawnTime = 0f;
@@ -29,7 +33,9 @@ public class GameManager : MonoBehaviour {
 	[System.NonSerialized]
 	public bool isPurchasing = false;
 
-	/// <summary>Hit points an NPC's strike or the zone takes from the local player.</summary>
+	/// <summary>
+	/// Hit points an NPC's strike or the zone takes from the local player.
+	/// </summary>
 	public int npcDamage = 10;
 
 	public enum PlayerStateTypes {
@@ -61,7 +67,9 @@ public class GameManager : MonoBehaviour {
 		GlobalPlayerHealth.instance.SendMessage("PlayerDamage", npcDamage);
 	}
 
-	/// <summary>Runs once the mode's packages are in place: the local player spawns.</summary>
+	/// <summary>
+	/// Runs once the mode's packages are in place: the local player spawns.
+	/// </summary>
 	public void SceneSetup() {
 		GlobalPlayerHealth.instance.SpawnPlayer();
 	}

@@ -157,7 +157,6 @@ namespace UnityEngine
 	public sealed class RenderTexture : Object
 	{
 		public readonly int width, height, depth;
-		public readonly RenderTextureFormat format;
 		public bool useMipMap = true;
 		public FilterMode filterMode = FilterMode.Bilinear;
 		public int anisoLevel = 1;
@@ -167,7 +166,6 @@ namespace UnityEngine
 			this.width = width;
 			this.height = height;
 			this.depth = depth;
-			this.format = format;
 		}
 	}
 

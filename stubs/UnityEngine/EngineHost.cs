@@ -16,7 +16,7 @@ namespace UnityEngine
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		static readonly List<(MonoBehaviour owner, string method, float time)> invokes = new List<(MonoBehaviour, string, float)>();
-		static readonly List<(int level, AsyncOperation operation)> loads = new List<(int, AsyncOperation)>();
+		static readonly List<int> loads = new List<int>();
 		static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 		static List<Behaviour> pendingWake;
 		static float fixedTimeLeft;
@@ -76,12 +76,12 @@ namespace UnityEngine
 			RunCoroutines(false);
 		}
 
-		/// <summary>Runs frames of deltaTime seconds for the given game time.</summary>
-		public static void Run(float seconds, float deltaTime = 0.02f)
+		/// <summary>Runs frames of 0.02 s for the given game time.</summary>
+		public static void Run(float seconds)
 		{
-			for (int i = (int)Math.Round(seconds / deltaTime); i > 0; i--)
+			for (int i = (int)Math.Round(seconds / 0.02f); i > 0; i--)
 			{
-				Frame(deltaTime);
+				Frame();
 			}
 		}
 
@@ -179,36 +179,24 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void Destroy(Object obj)
+		internal static void Destroy(GameObject root)
 		{
-			if (obj is GameObject root)
+			List<GameObject> tree = root.transform.Subtree().ToList();
+			List<bool> active = tree.Select(g => g.activeInHierarchy).ToList();
+			for (int i = 0; i < tree.Count; i++)
 			{
-				List<GameObject> tree = root.transform.Subtree().ToList();
-				List<bool> active = tree.Select(g => g.activeInHierarchy).ToList();
-				for (int i = 0; i < tree.Count; i++)
+				foreach (Behaviour b in tree[i].components.OfType<Behaviour>().ToList())
 				{
-					foreach (Behaviour b in tree[i].components.OfType<Behaviour>().ToList())
-					{
-						Unwake(b, active[i]);
-					}
+					Unwake(b, active[i]);
 				}
-				foreach (GameObject g in tree)
-				{
-					g.components.ForEach(c => c.destroyed = true);
-					g.destroyed = true;
-					objects.Remove(g);
-				}
-				root.transform.parent?.children.Remove(root.transform);
 			}
-			else if (obj is Component component)
+			foreach (GameObject g in tree)
 			{
-				if (component is Behaviour b)
-				{
-					Unwake(b, b.gameObject.activeInHierarchy);
-				}
-				component.gameObject.components.Remove(component);
+				g.components.ForEach(c => c.destroyed = true);
+				g.destroyed = true;
+				objects.Remove(g);
 			}
-			obj.destroyed = true;
+			root.transform.parent?.children.Remove(root.transform);
 		}
 
 		static void Unwake(Behaviour b, bool active)
@@ -237,17 +225,6 @@ namespace UnityEngine
 			{
 				copy.transform.position = position.Value;
 				copy.transform.rotation = rotation.Value;
-			}
-			// References to the original's own parts point at the copy's parts, as in Unity.
-			foreach (Component c in copies.Values.OfType<Component>())
-			{
-				foreach (FieldInfo field in ScriptFields(c.GetType()))
-				{
-					if (field.GetValue(c) is Object value && copies.TryGetValue(value, out Object mapped))
-					{
-						field.SetValue(c, mapped);
-					}
-				}
 			}
 			foreach (GameObject g in copy.transform.Subtree().Where(g => g.activeInHierarchy))
 			{
@@ -413,8 +390,6 @@ namespace UnityEngine
 			{
 				case WaitForFixedUpdate _: return false;
 				case WaitForSeconds _: return Time.time >= c.resumeAt;
-				case AsyncOperation operation: return operation.isDone;
-				case Coroutine other: return other.done;
 				default: return frameCount > c.frame;
 			}
 		}
@@ -426,23 +401,21 @@ namespace UnityEngine
 			{
 				throw new ArgumentException("Level '" + name + "' couldn't be loaded because it has not been added to the build settings");
 			}
-			AsyncOperation operation = new AsyncOperation();
-			loads.Add((index, operation));
-			return operation;
+			loads.Add(index);
+			return new AsyncOperation();
 		}
 
 		/// <summary>A level load unloads every object not kept with DontDestroyOnLoad, then tells the rest.</summary>
 		static void FinishLoads()
 		{
-			foreach (var load in loads.ToList())
+			foreach (int level in loads.ToList())
 			{
-				loads.Remove(load);
+				loads.Remove(level);
 				foreach (GameObject g in objects.Where(g => g.transform.parent == null && !g.persistent).ToList())
 				{
 					Destroy(g);
 				}
-				load.operation.isDone = true;
-				ForLive(m => Call(m, "OnLevelWasLoaded", load.level));
+				ForLive(m => Call(m, "OnLevelWasLoaded", level));
 			}
 		}
 	}

@@ -16,8 +16,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public Transform transform { get; }
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name)
 		{
 			this.name = name;

@@ -29,7 +29,7 @@ namespace UnityEngine
 		{
 			if (obj != null)
 			{
-				EngineHost.Destroy(obj);
+				EngineHost.Destroy((GameObject)obj);
 			}
 		}
 
@@ -69,26 +69,10 @@ namespace UnityEngine
 
 	public class Behaviour : Component
 	{
-		bool _enabled = true;
 		internal bool awoken;
 		internal bool started;
 
-		public bool enabled
-		{
-			get { return _enabled; }
-			set
-			{
-				if (_enabled == value)
-				{
-					return;
-				}
-				_enabled = value;
-				if (awoken && gameObject.activeInHierarchy)
-				{
-					EngineHost.Call(this, value ? "OnEnable" : "OnDisable");
-				}
-			}
-		}
+		public bool enabled { get; set; } = true;
 	}
 
 	public class MonoBehaviour : Behaviour

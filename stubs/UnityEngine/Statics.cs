@@ -105,7 +105,7 @@ namespace UnityEngine
 		public static AsyncOperation UnloadUnusedAssets()
 		{
 			loaded.Clear();
-			return new AsyncOperation { isDone = true };
+			return new AsyncOperation();
 		}
 	}
 
@@ -113,13 +113,11 @@ namespace UnityEngine
 	{
 		public static int width = 1920;
 		public static int height = 1080;
-		public static bool fullScreen;
 
 		public static void SetResolution(int width, int height, bool fullscreen)
 		{
 			Screen.width = width;
 			Screen.height = height;
-			fullScreen = fullscreen;
 		}
 
 		public static void SetResolution(int width, int height, bool fullscreen, int preferredRefreshRate) => SetResolution(width, height, fullscreen);
@@ -171,10 +169,7 @@ namespace UnityEngine
 
 	public sealed class WaitForFixedUpdate : YieldInstruction { }
 
-	public class AsyncOperation : YieldInstruction
-	{
-		public bool isDone { get; internal set; }
-	}
+	public class AsyncOperation : YieldInstruction { }
 
 	public sealed class Coroutine : YieldInstruction
 	{

@@ -24,7 +24,6 @@ namespace UnityEngine
 
 		public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
 		public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
-		public static Vector3 operator -(Vector3 a) => new Vector3(-a.x, -a.y, -a.z);
 		public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
 		public static Vector3 operator *(float d, Vector3 a) => a * d;
 		public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
@@ -183,9 +182,9 @@ namespace UnityEngine
 
 	public struct RaycastHit { }
 
-	public enum WrapMode { Default = 0, Loop = 2 }
+	public enum WrapMode { Loop = 2 }
 	public enum RenderTextureFormat { ARGB32 = 0 }
-	public enum FilterMode { Point = 0, Bilinear = 1 }
+	public enum FilterMode { Bilinear = 1 }
 	public enum CameraClearFlags { Skybox = 1, SolidColor = 2 }
 	public enum LightShadows { None = 0, Hard = 1 }
 	public enum ShadowProjection { CloseFit = 0, StableFit = 1 }
