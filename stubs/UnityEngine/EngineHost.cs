@@ -213,13 +213,12 @@ namespace UnityEngine
 
 		internal static Object Instantiate(Object original, Vector3? position, Quaternion? rotation)
 		{
-			GameObject source = original as GameObject ?? (original as Component)?.gameObject;
+			GameObject source = original as GameObject;
 			if (source == null)
 			{
 				return original.CloneAsset();
 			}
-			Dictionary<Object, Object> copies = new Dictionary<Object, Object>();
-			GameObject copy = Clone(source, null, copies);
+			GameObject copy = Clone(source, null);
 			copy.name = source.name + "(Clone)";
 			if (position.HasValue)
 			{
@@ -230,18 +229,16 @@ namespace UnityEngine
 			{
 				ActiveChanged(g);
 			}
-			return copies[original];
+			return copy;
 		}
 
-		static GameObject Clone(GameObject source, Transform parent, Dictionary<Object, Object> copies)
+		static GameObject Clone(GameObject source, Transform parent)
 		{
 			GameObject copy = new GameObject(source.name) { tag = source.tag, _activeSelf = source._activeSelf };
 			copy.transform.parent = parent;
 			copy.transform.localPosition = source.transform.localPosition;
 			copy.transform.localRotation = source.transform.localRotation;
 			copy.transform.localScale = source.transform.localScale;
-			copies[source] = copy;
-			copies[source.transform] = copy.transform;
 			foreach (Component c in source.components.Where(c => !(c is Transform)))
 			{
 				Component n = (Component)Activator.CreateInstance(c.GetType());
@@ -255,11 +252,10 @@ namespace UnityEngine
 					((Behaviour)n).enabled = b.enabled;
 				}
 				copy.components.Add(n);
-				copies[c] = n;
 			}
 			foreach (Transform child in source.transform.children)
 			{
-				Clone(child.gameObject, copy.transform, copies);
+				Clone(child.gameObject, copy.transform);
 			}
 			return copy;
 		}
