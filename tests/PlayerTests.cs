@@ -146,7 +146,7 @@ public class PlayerTests : EngineTest
 		animation.StopMoving();
 		Assert.True(animation.lod1.GetComponent<Animation>().IsPlaying("StandingFire"));
 
-		player.transform.position = new Vector3(0f, 0f, 50f);
+		player.transform.position = new Vector3(0f, 0f, 30f);
 		Run(0.5f);
 		Assert.False(animation.lod0.activeSelf);
 		Run(0.6f);

@@ -246,5 +246,6 @@ public class QualityTests : EngineTest
 		Assert.Equal((false, FilterMode.Bilinear, 0), (texture.useMipMap, texture.filterMode, texture.anisoLevel));
 		scaler.UpdateCameraResolution(9);
 		Assert.Equal(1920, camera.targetTexture.width);
+		Assert.False(texture);
 	}
 }

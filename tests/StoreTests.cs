@@ -42,6 +42,7 @@ public class StoreTests : EngineTest
 		Obj("Ads").AddComponent<UnityAdsManager>();
 		Run(0.02f);
 		Assert.True(UnityAdsManager.ShowAd(showRewardVideoAd: true));
+		Assert.True(UnityEngine.Advertisements.Advertisement.pausedGame);
 		Assert.Equal("Thank you, Reward sent!", MenuManager.instance.popUpLabel.text);
 		Assert.StartsWith("RewardReceiptVerify ", GameServer.received.Single());
 	}

@@ -26,6 +26,10 @@ public class CameraScaleController : MonoBehaviour {
 			scalar = 1f;
 		}
  
+		if (renderTexture != null) {
+			Destroy(renderTexture);
+		}
+
 		// Width and height are truncated, so 1920x1080 at 0.75 gives 1440x810 with a 16-bit depth
 		// buffer.
 		renderTexture = new RenderTexture((int)((float)Screen.width * scalar), (int)((float)Screen.height * scalar), 16, RenderTextureFormat.ARGB32);

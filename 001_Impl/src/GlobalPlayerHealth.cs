@@ -274,8 +274,7 @@ public class GlobalPlayerHealth : MonoBehaviour {
 		{
 			Debug.Log("No Spawn Points, Spawning at 0,10,0");
 			Vector3 position = new Vector3(0,10,0);
-			// A Quaternion of all zeros is not the identity rotation.
-			Quaternion rotation = new Quaternion (0,0,0,0);
+			Quaternion rotation = new Quaternion (0,0,0,1);
 			VehicleManager.currentFPSPlayer.transform.position=position;
 			VehicleManager.currentFPSPlayer.transform.rotation=rotation;
 			StartCoroutine(SetAlive());

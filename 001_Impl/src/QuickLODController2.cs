@@ -5,7 +5,7 @@ public class QuickLODController2 : MonoBehaviour
     private Transform target;
     [System.NonSerialized]
     public GameObject currentLodGameObject;
-    int lod0SeeDistanceOrigin;
+    int lod0SeeDistanceOrigin = 30;
     int lod0SeeDistance;
     public GameObject lod0;
     public GameObject weaponLod0;
@@ -32,7 +32,7 @@ public class QuickLODController2 : MonoBehaviour
         {
             if (Time.time > lastTime)
             {
-                // The near-detail range grows by 3 units for each game quality step.
+                // The near-detail range is 30 units and grows by 3 units for each game quality step.
                 lod0SeeDistance = lod0SeeDistanceOrigin + (GameManager.cachedGameQuality * 3);
                 dist = Vector3.Distance(VehicleManager.currentFPSPlayer.transform.position, transform.position);
                 // Beyond the player's view distance, both models are hidden and

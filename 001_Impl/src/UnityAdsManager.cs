@@ -44,7 +44,7 @@ public class UnityAdsManager : MonoBehaviour
         }
 
         var options = new ShowOptions();
-		options.pause = false;
+		options.pause = pauseGameDuringAd;
 
         if (showRewardVideoAd)
         {

@@ -1,5 +1,6 @@
 // Stand-in for the Unity Ads service (UnityEngine.Advertisements), which can't be had here. No ad is
-// fetched or shown: once initialized an ad is ready, and Show reports it as watched to the end.
+// fetched or shown: once initialized an ad is ready, and Show keeps whether it paused the game and
+// reports the ad as watched to the end.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -20,6 +21,13 @@ namespace UnityEngine.Advertisements
 
 		public static bool isReady(string zoneId) => isInitialized;
 
-		public static void Show(string zoneId, ShowOptions options) => options.resultCallback?.Invoke(ShowResult.Finished);
+		/// <summary>Whether the last ad shown paused the game while it played.</summary>
+		public static bool pausedGame { get; private set; }
+
+		public static void Show(string zoneId, ShowOptions options)
+		{
+			pausedGame = options.pause;
+			options.resultCallback?.Invoke(ShowResult.Finished);
+		}
 	}
 }

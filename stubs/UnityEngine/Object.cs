@@ -25,11 +25,16 @@ namespace UnityEngine
 		public override bool Equals(object other) => ReferenceEquals(this, other);
 		public override int GetHashCode() => base.GetHashCode();
 
+		/// <summary>Destroys a GameObject with all below it; an asset is only marked destroyed.</summary>
 		public static void Destroy(Object obj)
 		{
-			if (obj != null)
+			if (obj is GameObject go && go != null)
 			{
-				EngineHost.Destroy((GameObject)obj);
+				EngineHost.Destroy(go);
+			}
+			else if (obj != null)
+			{
+				obj.destroyed = true;
 			}
 		}
 
