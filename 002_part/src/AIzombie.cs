@@ -268,6 +268,11 @@ public class AIzombie : MonoBehaviour
 							}
 					}
 				} 
+				else
+				{
+					SetVisibility(false);
+					SetPhysicsEnabled(false);
+				}
 				//We want the monster to move on the X and Z axis only
 				//be mindful that transform.eulerAngles also affects the rigidbody
 				myTransform.eulerAngles = new Vector3(0, myTransform.eulerAngles.y, 0);                  

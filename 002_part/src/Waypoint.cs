@@ -40,9 +40,11 @@ public class Waypoint : MonoBehaviour
 	{
 		if(
 			other.transform == target
+			&& nextWaypoint != null
 		)
 		{
-        	// Only the configured target advances the chain; other colliders are ignored.
+        	// Only the configured target advances the chain; other colliders are ignored, and the
+        	// last waypoint, with no next one, leaves the agent where it is.
         	agent.destination = nextWaypoint.position;
 		}
 	}	

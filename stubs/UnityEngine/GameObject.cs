@@ -127,7 +127,8 @@ namespace UnityEngine
 		public Transform GetChild(int index) => children[index];
 
 		public void LookAt(Vector3 worldPosition) => rotation = Quaternion.LookRotation(worldPosition - position);
-		public void LookAt(Transform target) => LookAt(target.position);
+		/// <summary>A null target leaves the rotation as it is, as in Unity.</summary>
+		public void LookAt(Transform target) { if (target != null) LookAt(target.position); }
 
 		/// <summary>This transform's object and all below it, depth first.</summary>
 		internal IEnumerable<GameObject> Subtree() => new[] { gameObject }.Concat(children.ToList().SelectMany(c => c.Subtree()));
