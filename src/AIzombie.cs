@@ -153,7 +153,6 @@ public class AIzombie : MonoBehaviour
 				float distance = Vector2.Distance(new Vector2(spawn.position.x, spawn.position.z), 
 					new Vector2(myTransform.position.x, myTransform.position.z));
 				aggroFromPlayer = Vector3.Distance(victimTransform.position, myTransform.position);
-				string debuglog = null;
 				
 				seconds = (int)Time.time;			
 				if (aggroFromPlayer < currentVisibilityDistance)
@@ -189,7 +188,6 @@ public class AIzombie : MonoBehaviour
 								Quaternion.LookRotation(target.position - transform.position), rotationSpeed * Time.deltaTime);								
 								// Returns at half speed.
 								myTransform.position += transform.forward * (speed/2) * Time.deltaTime;   
-								debuglog = "Return";
 								zombieSeeDistanceCurrent = zombieSeeDistance;
 								// Within 3 units of spawn the monster idles; the idle case runs
 								// next frame.
@@ -222,7 +220,6 @@ public class AIzombie : MonoBehaviour
 									}
 								}
 												
-								debuglog = "Chase";
 								anim.GetComponent<Animation>().CrossFade("Take 001");
 		
 								break;								
@@ -233,7 +230,6 @@ public class AIzombie : MonoBehaviour
 								myTransform.rotation = Quaternion.Slerp(myTransform.rotation,                                  
 								Quaternion.LookRotation(target.position - transform.position), rotationSpeed * Time.deltaTime);
 								
-								debuglog = "Attack";	
 								// The status flips back to chase whenever the player is more than
 								// 1 unit away, yet the strike below still lands in this frame.
 								if(aggroFromPlayer > 1)
@@ -389,11 +385,10 @@ public class AIzombie : MonoBehaviour
 		        deadBody.GetComponent<Rigidbody>().velocity = victimTransform.forward;
 		    }
 	        forceRespawn = false;
-			Vector3 tempVec = spawn.position;
 			
 			// The monster is moved to its spawn and then deactivated. Invoke still runs on an
 			// inactive object, so the removal and respawn timers still fire.
-			transform.position = tempVec;
+			transform.position = spawn.position;
 		    transform.gameObject.SetActiveRecursively(false);
 		
 		    Invoke("RemoveDeadBody", destroyDeadSeconds);

@@ -20,12 +20,10 @@ public class CapturePointLabel : MonoBehaviour {
 
 	void Start () {
 		if (GameObject.FindWithTag("Player") != null) {
-			GameObject target1 = GameObject.FindWithTag("Player");
-			target = target1.transform;
+			target = GameObject.FindWithTag("Player").transform;
 		}
 		else if (GameObject.FindWithTag("TemporaryPlayer") != null) {
-			GameObject target1 = GameObject.FindWithTag("TemporaryPlayer");
-			target = target1.transform;
+			target = GameObject.FindWithTag("TemporaryPlayer").transform;
 		}
 	}
 	

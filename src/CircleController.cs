@@ -25,13 +25,11 @@ public class CircleController : MonoBehaviour {
 	/// Only x and z move; the marker keeps its current height.
 	/// </summary>
 	public void SetPositionInstantly(Vector3 targetPosition) {
-		Vector3 main_Position = new Vector3(targetPosition.x, transformCache.position.y, targetPosition.z);
-		transformCache.position = main_Position;
+		transformCache.position = new Vector3(targetPosition.x, transformCache.position.y, targetPosition.z);
 	}
 
 	public void SetScaleInstantly(float targetScale) {
-		Vector3 main_LocalScale = new Vector3(targetScale, targetScale, transformCache.localScale.z);
-		transformCache.localScale = main_LocalScale;
+		transformCache.localScale = new Vector3(targetScale, targetScale, transformCache.localScale.z);
 	}
 
 	/// <summary>

@@ -21,13 +21,11 @@ public class HideMeshByDistance : MonoBehaviour {
 
 		if(GameObject.FindWithTag("Player")!=null)
 		{
-			GameObject tempGameObject = GameObject.FindWithTag("Player");
-			target = tempGameObject.transform;
+			target = GameObject.FindWithTag("Player").transform;
 		}
 		else if(GameObject.FindWithTag("TemporaryPlayer")!=null)
 		{
-			GameObject tempGameObject = GameObject.FindWithTag("TemporaryPlayer");
-			target = tempGameObject.transform;
+			target = GameObject.FindWithTag("TemporaryPlayer").transform;
 		}
 
 	}

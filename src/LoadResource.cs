@@ -11,8 +11,7 @@ void Start () {
 
 public static IEnumerator LoadResourceRoutine(string objectToLoad)
 {	
-	Object loadedObject = Instantiate(Resources.Load(objectToLoad));
-	yield return loadedObject;
+	yield return Instantiate(Resources.Load(objectToLoad));
 }
 
 /// <summary>

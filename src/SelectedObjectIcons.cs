@@ -13,13 +13,11 @@ public class SelectedObjectIcons : MonoBehaviour
         GetComponent<Renderer>().enabled = false;
         if (GameObject.FindWithTag("Player") != null)
         {
-            GameObject passObj = GameObject.FindWithTag("Player");
-            target = passObj.transform;
+            target = GameObject.FindWithTag("Player").transform;
         }
         else if (GameObject.FindWithTag("TemporaryPlayer") != null)
         {
-            GameObject passObj = GameObject.FindWithTag("TemporaryPlayer");
-            target = passObj.transform;
+            target = GameObject.FindWithTag("TemporaryPlayer").transform;
         }
     }
 
