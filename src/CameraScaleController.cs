@@ -32,7 +32,7 @@ public class CameraScaleController : MonoBehaviour {
 
 		// Width and height are truncated, so 1920x1080 at 0.75 gives 1440x810 with a 16-bit depth
 		// buffer.
-		renderTexture = new RenderTexture((int)((float)Screen.width * scalar), (int)((float)Screen.height * scalar), 16, RenderTextureFormat.ARGB32);
+		renderTexture = new RenderTexture((int)(Screen.width * scalar), (int)(Screen.height * scalar), 16, RenderTextureFormat.ARGB32);
 		renderTexture.useMipMap = false;
 		renderTexture.filterMode = FilterMode.Bilinear;
 		renderTexture.anisoLevel = 0;

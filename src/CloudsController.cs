@@ -11,13 +11,13 @@ public class CloudsController : MonoBehaviour {
 	/// </summary>
 	void OnEnable () {
 		if(QualityManager.instance != null) {
-			QualityManager.UpdateCloudsQualityEvent += new QualityManager.EventHandlerInt(this.UpdateCloudsQuality);
+			QualityManager.UpdateCloudsQualityEvent += UpdateCloudsQuality;
 		}
 	}
 
 	void OnDisable() {
 		if(QualityManager.instance != null) {
-			QualityManager.UpdateCloudsQualityEvent -= new QualityManager.EventHandlerInt(this.UpdateCloudsQuality);
+			QualityManager.UpdateCloudsQualityEvent -= UpdateCloudsQuality;
 		}
 	}
 

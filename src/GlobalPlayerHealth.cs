@@ -44,7 +44,7 @@ public class GlobalPlayerHealth : MonoBehaviour {
 			
 			if(HUDManager.instance!=null)
 			{
-				HUDManager.instance.SetHealth(((float)value).ToString());
+				HUDManager.instance.SetHealth(value.ToString());
 			}
 
 		}
