@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Spawn-anchored monster driven by an integer status: 0 idle, 1 return, 2 chase, 3 attack. The
-/// case labels must stay in step with these fields.
+/// Spawn-anchored monster driven by an integer status: idle, return, chase or attack.
 /// </summary>
 [System.Serializable]
 public class AIzombie : MonoBehaviour 
@@ -35,12 +34,12 @@ public class AIzombie : MonoBehaviour
 	public int dice = 3;
 	public int baseDamage = 3;
 	
-	private int idle = 0;
-	private int returnToSpawn = 1;
-	private int chasePlayer = 2;	
-	private int attackPlayer = 3;	
-	private int dead = 4;
-	private int status = 1;		// changes through time
+	private const int idle = 0;
+	private const int returnToSpawn = 1;
+	private const int chasePlayer = 2;	
+	private const int attackPlayer = 3;	
+	private const int dead = 4;
+	private int status = returnToSpawn;		// changes through time
 	private int seconds = 0;	// changes through time
 	private int savedTime = 0;
 	
@@ -180,7 +179,7 @@ public class AIzombie : MonoBehaviour
 										
 					switch(status)
 					{
-					    case 1: // return to spawn
+					    case returnToSpawn:
 							{
 								target = spawn;													
 								anim.GetComponent<Animation>().CrossFade("Take 001");
@@ -197,7 +196,7 @@ public class AIzombie : MonoBehaviour
 									}
 								break; 								
 							}														
-						case 2: // chase player
+						case chasePlayer:
 							{
 								target = victimTransform;
 								
@@ -224,7 +223,7 @@ public class AIzombie : MonoBehaviour
 		
 								break;								
 							}
-						case 3: // attack player
+						case attackPlayer:
 							{
 								target = victimTransform;
 								myTransform.rotation = Quaternion.Slerp(myTransform.rotation,                                  
@@ -252,7 +251,7 @@ public class AIzombie : MonoBehaviour
 								}
 								break; 
 							}							
-						case 0: // idle
+						case idle:
 							{
 								anim.GetComponent<Animation>().CrossFade("Idle");
 								target = spawn;

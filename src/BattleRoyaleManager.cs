@@ -104,7 +104,7 @@ public class BattleRoyaleManager : MonoBehaviour
 		// again starts a second loop.
 		if(checkForDistance)
 		{
-			StartCoroutine(CheckDistance(3));
+			StartCoroutine(CheckDistance(repeatSeconds));
 		}
 	}
 

@@ -274,7 +274,7 @@ public class GlobalPlayerHealth : MonoBehaviour {
 		{
 			Debug.Log("No Spawn Points, Spawning at 0,10,0");
 			Vector3 position = new Vector3(0,10,0);
-			Quaternion rotation = new Quaternion (0,0,0,1);
+			Quaternion rotation = Quaternion.identity;
 			VehicleManager.currentFPSPlayer.transform.position=position;
 			VehicleManager.currentFPSPlayer.transform.rotation=rotation;
 			StartCoroutine(SetAlive());

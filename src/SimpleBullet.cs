@@ -15,7 +15,7 @@ public class SimpleBullet : MonoBehaviour
     void OnEnable()
     {
         transformCache = transform;
-        totalTime = Time.time + 1f;
+        totalTime = Time.time + lifeTime;
     }
 
     // Update is called once per frame
